@@ -1,0 +1,7 @@
+namespace elbeRo.UI.Transition
+{
+	public interface IReset
+	{
+		void DoReset();
+	}
+}

@@ -1,0 +1,7 @@
+namespace elbeRo.UI.Transition
+{
+	public interface ITransitionContainer
+	{
+		AbstractTransition[] Transitions { get; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace elbeRo.UI.Transition
+{
+	public interface IUIBase
+	{
+	}
+}
