@@ -19,4 +19,9 @@ public static class GameObjectExtensions
 
 		return null;
 	}
+
+	public static void Destroy(this GameObject go)
+	{
+		Object.Destroy(go);
+	}
 }

@@ -27,6 +27,18 @@ namespace UnityEngine
 		}
 	}
 
+	public class Camera : Behaviour
+	{
+		public static Camera main
+		{
+			get
+			{
+				var cameras = FindObjectsOfType<Camera>();
+				return cameras.Length > 0 ? cameras[0] : null;
+			}
+		}
+	}
+
 	public class ParticleSystem : Component
 	{
 	}

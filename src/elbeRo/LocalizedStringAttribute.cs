@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace elbeRo
+{
+	/// <summary>
+	/// Marks a field that holds a localization key.
+	/// </summary>
+	public sealed class LocalizedStringAttribute : PropertyAttribute
+	{
+	}
+}

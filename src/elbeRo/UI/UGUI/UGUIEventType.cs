@@ -1,0 +1,14 @@
+namespace elbeRo.UI.UGUI
+{
+	/// <summary>
+	/// The UGUIEventListener event that a component listens to.
+	/// </summary>
+	public enum UGUIEventType
+	{
+		OnPointerClick,
+		OnPointerPress,
+		OnGazedAt,
+		OnPointerDown,
+		OnPointerUp
+	}
+}
