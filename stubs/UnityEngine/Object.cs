@@ -96,13 +96,13 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original, parent);
 		}
 
-		public static T[] FindObjectsOfType<T>() where T : Object
+		public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
 		{
 			var found = new List<T>();
 
 			foreach (var go in GameObject.all.ToArray())
 			{
-				if (!go.activeInHierarchy)
+				if (!includeInactive && !go.activeInHierarchy)
 				{
 					continue;
 				}

@@ -1,0 +1,9 @@
+namespace Caravan
+{
+	/// <summary>
+	/// Raised when a player's record has been loaded.
+	/// </summary>
+	public class PlayerInitializedEvent
+	{
+	}
+}

@@ -1,0 +1,55 @@
+using Caravan.Profile;
+using elbeRo.UI.Menu;
+
+using UnityEngine;
+
+namespace Caravan.UI.ProfileSelection
+{
+	/// <summary>
+	/// The profile slots, in creation mode (New Game) or load mode (Load Game). A slot's Play loads
+	/// its profile into the HUD and its Delete deletes the profile.
+	/// </summary>
+	[AddComponentMenu("Caravan/UI/Profile Selection")]
+	public class UIProfileSelection : UIMenuSingleton<UIProfileSelection>
+	{
+		public bool EnableCharacterCreation { get; set; }
+
+		/// <summary>
+		/// Fills the slots with the saved profiles each time the menu opens.
+		/// </summary>
+		protected override void OnEnable()
+		{
+			base.OnEnable();
+			this.UpdateSlots();
+		}
+
+		private void UpdateSlots()
+		{
+			var profiles = ProfileManager.Profiles;
+			var slots = GetComponentsInChildren<UIProfileItem>(true);
+
+			for (int i = 0; i < slots.Length; i++)
+			{
+				slots[i].UpdateData(i < profiles.Count ? profiles[i] : null, i, this.EnableCharacterCreation);
+				slots[i].OnPlayClicked -= this.HandlePlayClicked;
+				slots[i].OnPlayClicked += this.HandlePlayClicked;
+				slots[i].OnDeleteClicked -= this.HandleDeleteClicked;
+				slots[i].OnDeleteClicked += this.HandleDeleteClicked;
+			}
+		}
+
+		private void HandlePlayClicked(UIProfileItem item)
+		{
+			if (ProfileManager.LoadProfile(item.Profile))
+			{
+				MenuManager.Instance.ActivateMenu("HUD", null, MenuDeactivationType.Deactivate);
+			}
+		}
+
+		private void HandleDeleteClicked(UIProfileItem item)
+		{
+			ProfileManager.DeleteProfile(item.Profile);
+			this.UpdateSlots();
+		}
+	}
+}
