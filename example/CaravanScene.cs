@@ -4,9 +4,14 @@ using System.Linq;
 
 using Caravan;
 using Caravan.Agent;
+using Caravan.Encounter;
+using Caravan.GameTime;
+using Caravan.ItemSystem;
+using Caravan.QuestSystem;
 using Caravan.Profile;
 using Caravan.UI;
 using Caravan.UI.Dialogs;
+using Caravan.UI.Dialogs.QuestLog;
 using Caravan.UI.ProfileSelection;
 using elbeRo;
 using elbeRo.UI.Menu;
@@ -56,6 +61,11 @@ public static class CaravanScene
 
 		var hud = Menu<UIMenu>(menus, "HUD");
 		UIEventListener.Get(Button(hud, "Pause")).onClick = go => UIPauseDialog.Instance.Show();
+		var questButton = Button(hud, "Quests");
+		var highlight = Label(questButton, "Highlight", "(new)").gameObject;
+		highlight.SetActive(false);
+		Set(questButton.AddComponent<UIQuestLogButton>(), "questChangedEffect", highlight);
+		UIEventListener.Get(questButton).onClick = go => UIQuestLog.Instance.Show(LocalPlayer.Instance.Record);
 
 		var credits = Menu<UIMenu>(menus, "Credits");
 		Label(credits, "Text", "A game by the Caravan team");
@@ -80,7 +90,155 @@ public static class CaravanScene
 		Set(pauseDialog, "backToMainMenuButton", Button(pause, "Back to main menu"));
 		Set(pauseDialog, "optionsButton", Button(pause, "Options"));
 		Set(pauseDialog, "exitGameButton", Button(pause, "Exit game"));
+
+		new GameObject("GameTime").AddComponent<GameTimeManager>();
+		BuildQuestLog();
+		var map = Child(Root, "Map");
+		map.SetActive(false);
+		Set(map.AddComponent<UIMap>(), "view", Child(map, "View").transform);
 		return Root;
+	}
+
+	private static void BuildQuestLog()
+	{
+		var dialog = Child(Root, "QuestLog");
+		dialog.SetActive(false);
+		var log = dialog.AddComponent<UIQuestLog>();
+		UIEventListener.Get(Button(dialog, "Close")).onClick = go => UIQuestLog.Instance.Hide();
+
+		var row = Child(dialog, "Row").AddComponent<UIQuestLogListItem>();
+		Set(row, "label", Label(row.gameObject, "Name", null));
+		Set(row, "highlightBackground", Label(row.gameObject, "Highlight", ">").gameObject);
+		var toggle = Child(row.gameObject, "Track").AddComponent<UIToggle>();
+		Label(toggle.gameObject, "Label", "Track");
+		Set(row, "mapTrackToggle", toggle);
+		Set(row, "timeRemainingLabel", Label(row.gameObject, "Time", null));
+		Set(row, "questTypeSprite", Child(row.gameObject, "Type").AddComponent<UISprite>());
+		Set(row, "mainQuestDefaultSprite", Sprite("main"));
+		Set(row, "mainQuestActiveSprite", Sprite("main_active"));
+		Set(row, "sideQuestDefaultSprite", Sprite("side"));
+		Set(row, "sideQuestActiveSprite", Sprite("side_active"));
+		Set(log, "questListItem", row.gameObject);
+
+		var scroll = Child(dialog, "List").AddComponent<UIScrollView>();
+		scroll.gameObject.AddComponent<UIPanel>();
+		var table = Child(scroll.gameObject, "Table").AddComponent<UITable>();
+		Set(log, "scrollView", scroll);
+		Set(log, "questList", table);
+		Set(log, "activeQuestsDivider", Label(table.gameObject, "Active", "Active quests").gameObject);
+		Set(log, "emptyQuestList", Label(table.gameObject, "Empty", "No active quests").gameObject);
+		Set(log, "completedQuestsDivider", Label(table.gameObject, "Completed", "Completed quests").gameObject);
+
+		var details = Child(dialog, "Details").AddComponent<UIQuestLogDetailsView>();
+		Set(log, "questDetailsView", details);
+		var objective = Child(details.gameObject, "Objective").AddComponent<UIQuestLogDetailsItem>();
+		Set(objective, "label", Label(objective.gameObject, "Text", null));
+		Set(objective, "normalTextColor", Color.white);
+		Set(objective, "completedTextColor", new Color(0.5f, 0.5f, 0.5f));
+		Set(details, "questDetailsItem", objective.gameObject);
+		var rewardItem = Child(details.gameObject, "RewardItem").AddComponent<UIInventoryItem>();
+		Set(rewardItem, "image", Child(rewardItem.gameObject, "Image").AddComponent<UISprite>());
+		Set(details, "rewardItemPrefab", rewardItem.gameObject);
+
+		var detailsScroll = Child(details.gameObject, "Scroll").AddComponent<UIScrollView>();
+		Set(details, "scrollView", detailsScroll);
+		Set(details, "scrollPanel", detailsScroll.gameObject.AddComponent<UIPanel>());
+		detailsScroll.verticalScrollBar = Child(details.gameObject, "ScrollBar").AddComponent<UIProgressBar>();
+		var layout = Child(detailsScroll.gameObject, "Layout").AddComponent<UITable>();
+		Set(details, "layoutTable", layout);
+		Set(details, "questNameLabel", Label(layout.gameObject, "Name", null));
+		Set(details, "questGiverPortrait", Child(layout.gameObject, "Portrait").AddComponent<UISprite>());
+		Set(details, "questDetailsLabel", Label(layout.gameObject, "Description", null));
+		var section = Child(layout.gameObject, "Objectives");
+		Set(details, "questDetailsSection", section);
+		Set(details, "questDetailsTable", Child(section, "Table").AddComponent<UITable>());
+		var reward = Child(layout.gameObject, "Reward");
+		Set(details, "rewardContainer", reward);
+		Set(details, "rewardExperienceLabel", RewardText(reward, "Experience"));
+		Set(details, "rewardCreditsLabel", RewardText(reward, "Credits"));
+		Set(details, "rewardItemGrid", Child(reward, "Items").AddComponent<UIGrid>());
+		Set(details, "showOnMapButton", Button(layout.gameObject, "Show on map"));
+	}
+
+	private static UIQuestLogRewardText RewardText(GameObject parent, string name)
+	{
+		var text = Child(parent, name).AddComponent<UIQuestLogRewardText>();
+		Set(text, "label", Label(text.gameObject, "Label", null));
+		return text;
+	}
+
+	public static SerializedSprite Sprite(string spriteName)
+	{
+		var sprite = ScriptableObject.CreateInstance<SerializedSprite>();
+		sprite.spriteName = spriteName;
+		return sprite;
+	}
+
+	/// <summary>
+	/// Gives the record the example's quests: a timed main quest with objectives and a marker, a
+	/// side quest, a succeeded quest with a reward and a quest the log does not show.
+	/// </summary>
+	public static void AddQuests(PlayerRecord record)
+	{
+		var oasis = ScriptableObject.CreateInstance<MarkerSettings>();
+		oasis.MapPosition = new Vector2(120f, 40f);
+		var elder = ScriptableObject.CreateInstance<AgentSettings>();
+		elder.PortraitImage = Sprite("portrait_elder");
+
+		var main = Quest("The Lost Caravan", QuestType.MainQuest, "Talk to the elder", "Find the oasis", "Return home");
+		main.SubQuestStates[1].Priority = -1;
+		main.SubQuestStates[1].Marker = oasis;
+		var lost = Record(record, main, QuestStateType.Active);
+		lost.EndTime = CaravanTime.FromHours(50f);
+		lost.QuestGiver = new AgentRecord(elder);
+		lost.CurrentStateUniqueHash = 1;
+		lost.SetSubQuestStatus(0, SubQuestStateStatus.Succeeded);
+		lost.SetSubQuestStatus(1, SubQuestStateStatus.Active);
+		Record(record, Quest("Spice Run", QuestType.SideQuest, "Buy saffron"), QuestStateType.Active).SetSubQuestStatus(0, SubQuestStateStatus.Active);
+
+		var bandits = Quest("Bandit Trouble", QuestType.SideQuest);
+		bandits.Image = Sprite("bandits");
+		bandits.HasReward = true;
+		bandits.Reward.Experience = 250;
+		bandits.Reward.Credits = 1200;
+
+		foreach (var itemName in new[] { "Dagger", "Amulet" })
+		{
+			var item = ScriptableObject.CreateInstance<Item>();
+			item.name = itemName;
+			item.Image = Sprite(itemName.ToLowerInvariant());
+			bandits.Reward.Items.Items.Add(new InventoryItem { Item = item });
+		}
+
+		Record(record, bandits, QuestStateType.Succeeded);
+		Record(record, Quest("Tutorial", QuestType.SideQuest), QuestStateType.Active).GetQuest().ShowInQuestLog = false;
+	}
+
+	public static Quest Quest(string name, QuestType type, params string[] objectives)
+	{
+		var quest = ScriptableObject.CreateInstance<Quest>();
+		quest.name = quest.Name = name;
+		quest.Description = name + ": description";
+		quest.Type = type;
+
+		for (int i = 0; i < objectives.Length; i++)
+		{
+			var state = ScriptableObject.CreateInstance<SubQuestState>();
+			state.UniqueHash = i;
+			state.Priority = i;
+			state.QuestLog = objectives[i];
+			quest.SubQuestStates.Add(state);
+		}
+
+		return quest;
+	}
+
+	public static QuestRecord Record(PlayerRecord player, Quest quest, QuestStateType state)
+	{
+		var record = new QuestRecord(quest);
+		record.State = state;
+		player.Quests.Add(record);
+		return record;
 	}
 
 	/// <summary>
@@ -91,7 +249,9 @@ public static class CaravanScene
 		var avatar = ScriptableObject.CreateInstance<AgentSettings>();
 		avatar.PortraitImage = ScriptableObject.CreateInstance<SerializedSprite>();
 		avatar.PortraitImage.spriteName = "portrait_" + name.ToLowerInvariant();
-		var profile = new PlayerProfile(new PlayerRecord { Name = name, AvatarAgent = avatar }, playtime);
+		var record = new PlayerRecord { Name = name, AvatarAgent = avatar };
+		AddQuests(record);
+		var profile = new PlayerProfile(record, playtime);
 		ProfileManager.SaveProfile(profile);
 		return profile;
 	}
@@ -110,11 +270,24 @@ public static class CaravanScene
 	}
 
 	/// <summary>
+	/// The quest log's row of the named quest.
+	/// </summary>
+	public static GameObject QuestRow(string questName)
+	{
+		return Find("QuestLog/List/Table").GetComponentsInChildren<UIQuestLogListItem>().First(row => row.QuestRecord.name == questName).gameObject;
+	}
+
+	/// <summary>
 	/// Clicks the object, as NGUI does for the object under the pointer.
 	/// </summary>
 	public static void Click(string path)
 	{
-		UICamera.Notify(Find(path), "OnClick", null);
+		Click(Find(path));
+	}
+
+	public static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
 	}
 
 	/// <summary>
@@ -132,7 +305,7 @@ public static class CaravanScene
 
 		foreach (var screen in candidates.Where(go => go.activeInHierarchy))
 		{
-			var shown = screen.GetComponentsInChildren<UIWidget>().Select(w => w is UILabel label ? label.text : "<" + ((UISprite)w).spriteName + ">");
+			var shown = screen.GetComponentsInChildren<UIWidget>().Where(w => !(w is UIProgressBar)).Select(w => w is UILabel label ? label.text + (w.GetComponentInParent<UIToggle>() ? (w.GetComponentInParent<UIToggle>().value ? " [x]" : " [ ]") : "") : "<" + ((UISprite)w).spriteName + ">");
 			screens.Add(screen.name + ": " + string.Join(" | ", shown));
 		}
 

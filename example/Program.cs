@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 
+using Caravan;
+using Caravan.QuestSystem;
+using Caravan.UI;
+
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +22,16 @@ public static class Program
 		var steps = new Queue<Action>();
 		steps.Enqueue(() => Show("Main menu"));
 		steps.Enqueue(() => Click("MenuManager/MainMenu/Buttons/Continue", "Continue"));
+		steps.Enqueue(() => Click("MenuManager/HUD/Quests", "HUD quest button"));
+		steps.Enqueue(() => Show("Quest log laid out"));
+		steps.Enqueue(() => Click(CaravanScene.QuestRow("Spice Run"), "Spice Run row"));
+		steps.Enqueue(() => Click(CaravanScene.QuestRow("Spice Run").GetComponentInChildren<UIToggle>().gameObject, "Spice Run track toggle"));
+		steps.Enqueue(() => StartQuest("Desert Storm"));
+		steps.Enqueue(() => Click(CaravanScene.QuestRow("Bandit Trouble"), "Bandit Trouble row"));
+		steps.Enqueue(() => Click(CaravanScene.QuestRow("The Lost Caravan"), "The Lost Caravan row"));
+		steps.Enqueue(() => Click("QuestLog/Details/Scroll/Layout/Show on map", "Show on map"));
+		steps.Enqueue(() => Console.WriteLine("Map view at " + CaravanScene.Find("Map/View").transform.localPosition));
+		steps.Enqueue(() => UIMap.Instance.Hide());
 		steps.Enqueue(() => Click("MenuManager/HUD/Pause", "HUD pause button"));
 		steps.Enqueue(() => Engine.PressButton("Pause"));
 		steps.Enqueue(() => Show("Pause input button"));
@@ -48,8 +62,20 @@ public static class Program
 
 	private static void Click(string path, string what)
 	{
-		CaravanScene.Click(path);
+		Click(CaravanScene.Find(path), what);
+	}
+
+	private static void Click(GameObject go, string what)
+	{
+		CaravanScene.Click(go);
 		Show(what);
+	}
+
+	private static void StartQuest(string name)
+	{
+		var record = LocalPlayer.Instance.Record;
+		CaravanScene.Record(record, CaravanScene.Quest(name, QuestType.SideQuest), QuestStateType.Inactive).State = QuestStateType.Active;
+		Show("Quest " + name + " started");
 	}
 
 	private static void Show(string what)

@@ -1,9 +1,11 @@
 using System.Linq;
 using Caravan;
 using Caravan.Profile;
+using System.Reflection;
+using elbeRo;
 using UnityEngine;
 
-/// <summary>Each test starts with no saved profile and no loaded player, on the example's UI root.</summary>
+/// <summary>Each test starts as the game does: no saved profile, no loaded player, no event listener, on the example's UI root.</summary>
 public abstract class GameTest : SceneTest
 {
 	protected GameTest()
@@ -13,9 +15,9 @@ public abstract class GameTest : SceneTest
 			ProfileManager.DeleteProfile(profile);
 		}
 
-		if (LocalPlayer.Instance.IsInitialized)
+		foreach (var singleton in new[] { typeof(Singleton<LocalPlayer>), typeof(Singleton<EventSystem>) })
 		{
-			LocalPlayer.Instance.Shutdown();
+			singleton.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
 		CaravanScene.Build();

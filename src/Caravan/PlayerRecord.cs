@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+
 using Caravan.Agent;
+using Caravan.Encounter;
+using Caravan.QuestSystem;
 
 namespace Caravan
 {
@@ -10,5 +14,18 @@ namespace Caravan
 		public string Name { get; set; }
 
 		public AgentSettings AvatarAgent { get; set; }
+
+		public List<QuestRecord> Quests { get; } = new List<QuestRecord>();
+
+		/// <summary>
+		/// The records of the map's encounters, one for each settings asset.
+		/// </summary>
+		public Dictionary<MarkerSettings, EncounterRecord> EncounterRecords { get; } = new Dictionary<MarkerSettings, EncounterRecord>();
+
+		/// <returns>A new list of the quests whose state is in the mask.</returns>
+		public List<QuestRecord> GetQuests(QuestStateType states)
+		{
+			return this.Quests.FindAll(q => (q.State & states) != 0);
+		}
 	}
 }

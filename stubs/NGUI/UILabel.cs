@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UILabel, UITable and UIEventListener.
+// Stand-in for NGUI's UILabel, UITable, UIGrid, UIToggle and UIEventListener.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -32,7 +32,7 @@ public class UITable : MonoBehaviour
 		}
 	}
 
-	/// <summary>Lays the active children out one below the other, each as high as its widget.</summary>
+	/// <summary>Lays the active children out one below the other, each as high as its tallest widget.</summary>
 	public void Reposition()
 	{
 		var children = new List<Transform>();
@@ -54,15 +54,53 @@ public class UITable : MonoBehaviour
 
 		foreach (var child in children)
 		{
-			var widget = child.GetComponent<UIWidget>();
+			float height = 0f;
+
+			foreach (var widget in child.GetComponentsInChildren<UIWidget>())
+			{
+				height = widget.height > height ? widget.height : height;
+			}
+
 			child.localPosition = new Vector3(0f, -y);
-			y += (widget ? widget.height : 0f) + padding.y;
+			y += height + padding.y;
 		}
 
 		if (onReposition != null)
 		{
 			onReposition();
 		}
+	}
+}
+
+public class UIGrid : MonoBehaviour
+{
+	public float cellWidth = 100f;
+
+	/// <summary>Lays the active children out side by side, one cell apart.</summary>
+	public void Reposition()
+	{
+		float x = 0f;
+
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			var child = transform.GetChild(i);
+
+			if (child.gameObject.activeSelf)
+			{
+				child.localPosition = new Vector3(x, 0f);
+				x += cellWidth;
+			}
+		}
+	}
+}
+
+public class UIToggle : MonoBehaviour
+{
+	public bool value;
+
+	private void OnClick()
+	{
+		value = !value;
 	}
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIPanel, UIDrawCall.Clipping, UIRoot, UIScrollView and UICamera.
+// Stand-in for NGUI's UIPanel, UIDrawCall.Clipping, UIRoot, UIScrollView, UIProgressBar and UICamera.
 using UnityEngine;
 
 public class UIDrawCall
@@ -36,6 +36,11 @@ public class UIPanel : UIRect
 		get { return finalClipRegion; }
 	}
 
+	/// <summary>Rebuilds the panel's draw calls; nothing is drawn here.</summary>
+	public void Refresh()
+	{
+	}
+
 	public UIPanel parentPanel
 	{
 		get { return cachedTransform.parent ? cachedTransform.parent.GetComponentInParent<UIPanel>() : null; }
@@ -62,6 +67,7 @@ public class UIScrollView : MonoBehaviour
 	}
 
 	public Movement movement = Movement.Vertical;
+	public UIProgressBar verticalScrollBar;
 	public bool disableDragIfFits;
 	public float scrollWheelFactor = 0.25f;
 
@@ -93,12 +99,28 @@ public class UIScrollView : MonoBehaviour
 		get { return bounds.size.y > panel.finalClipRegion.w; }
 	}
 
+	/// <summary>Moves the content back to its start.</summary>
+	public void ResetPosition()
+	{
+		transform.localPosition = Vector3.zero;
+	}
+
+	/// <summary>Keeps the content where it is after a layout change.</summary>
+	public void UpdatePosition()
+	{
+	}
+
 	/// <summary>Moves the content by the wheel delta along the axis it can move on.</summary>
 	public void Scroll(float delta)
 	{
 		var offset = delta * scrollWheelFactor;
 		transform.localPosition += canMoveVertically ? new Vector3(0f, offset) : new Vector3(offset, 0f);
 	}
+}
+
+public class UIProgressBar : UIWidget
+{
+	public float value;
 }
 
 public class UICamera : MonoBehaviour

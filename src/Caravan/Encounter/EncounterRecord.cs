@@ -1,0 +1,16 @@
+namespace Caravan.Encounter
+{
+	/// <summary>
+	/// The player's state of an encounter on the map.
+	/// </summary>
+	public class EncounterRecord : UnityEngine.Object
+	{
+		public EncounterRecord(MarkerSettings settings)
+		{
+			this.Settings = settings;
+			this.name = settings.name;
+		}
+
+		public MarkerSettings Settings { get; private set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Caravan.Encounter
+{
+	public class MarkerRecord : EncounterRecord
+	{
+		public MarkerRecord(MarkerSettings settings) : base(settings)
+		{
+		}
+	}
+}

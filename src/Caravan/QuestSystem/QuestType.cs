@@ -1,0 +1,8 @@
+namespace Caravan.QuestSystem
+{
+	public enum QuestType
+	{
+		MainQuest,
+		SideQuest
+	}
+}

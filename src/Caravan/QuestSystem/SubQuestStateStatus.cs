@@ -1,0 +1,10 @@
+namespace Caravan.QuestSystem
+{
+	public enum SubQuestStateStatus
+	{
+		NotStarted,
+		Active,
+		Succeeded,
+		Failed
+	}
+}

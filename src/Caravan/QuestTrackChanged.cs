@@ -1,0 +1,11 @@
+using Caravan.QuestSystem;
+
+namespace Caravan
+{
+	public class QuestTrackChanged : QuestEvent
+	{
+		public QuestTrackChanged(QuestRecord record) : base(record)
+		{
+		}
+	}
+}
