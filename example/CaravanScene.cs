@@ -6,14 +6,18 @@ using Caravan;
 using Caravan.Agent;
 using Caravan.Encounter;
 using Caravan.GameTime;
+using Caravan.Graphics;
 using Caravan.ItemSystem;
 using Caravan.QuestSystem;
+using Caravan.Route;
 using Caravan.Profile;
 using Caravan.UI;
 using Caravan.UI.Dialogs;
 using Caravan.UI.Dialogs.QuestLog;
 using Caravan.UI.ProfileSelection;
+using Caravan.WorldMap;
 using elbeRo;
+using elbeRo.Rendering;
 using elbeRo.UI.Menu;
 
 using UnityEngine;
@@ -67,6 +71,8 @@ public static class CaravanScene
 		Set(questButton.AddComponent<UIQuestLogButton>(), "questChangedEffect", highlight);
 		UIEventListener.Get(questButton).onClick = go => UIQuestLog.Instance.Show(LocalPlayer.Instance.Record);
 
+		BuildMap(hud);
+
 		var credits = Menu<UIMenu>(menus, "Credits");
 		Label(credits, "Text", "A game by the Caravan team");
 		BackButton(credits);
@@ -92,11 +98,77 @@ public static class CaravanScene
 		Set(pauseDialog, "exitGameButton", Button(pause, "Exit game"));
 
 		new GameObject("GameTime").AddComponent<GameTimeManager>();
+		new GameObject("RouteManager").AddComponent<RouteManager>();
 		BuildQuestLog();
 		var map = Child(Root, "Map");
 		map.SetActive(false);
 		Set(map.AddComponent<UIMap>(), "view", Child(map, "View").transform);
 		return Root;
+	}
+
+	/// <summary>
+	/// The world map's markers: A, B and C are open, D is not.
+	/// </summary>
+	public static MarkerSettings[] Markers { get; private set; }
+
+	private static void BuildMap(GameObject hud)
+	{
+		Markers = new[] { "A", "B", "C", "D" }.Select(n => { var m = ScriptableObject.CreateInstance<MarkerSettings>(); m.name = n; return m; }).ToArray();
+		GameSettings.WorldMap = ScriptableObject.CreateInstance<WorldMapSettings>();
+		GameSettings.WorldMap.Markers.AddRange(Markers);
+		GameSettings.RandomEncounterLifetime = ScriptableObject.CreateInstance<HourRange>();
+		GameSettings.RandomEncounterLifetime.Min = 2f;
+		GameSettings.RandomEncounterLifetime.Max = 4f;
+
+		var view = Child(hud, "MapView").AddComponent<UIMapView>();
+		var caravan = Child(view.gameObject, "Caravan").transform;
+		Route(view, "A-B", 0, 1, false, new Vector3(0f, 0f), new Vector3(30f, 40f), new Vector3(90f, 40f));
+		Route(view, "C-B", 2, 1, true, new Vector3(90f, -60f), new Vector3(90f, 40f));
+		Route(view, "A-D", 0, 3, false, new Vector3(0f, 0f), new Vector3(-50f, 0f));
+
+		var marker = Child(view.gameObject, "Encounter");
+		marker.SetActive(false);
+		var indicator = marker.AddComponent<UIRandomEncounterIndicator>();
+		Set(indicator, "sprite", Child(marker, "Icon").AddComponent<UISprite>());
+		Set(indicator, "caravanIndicator", caravan);
+		Set(indicator, "fightSprite", Sprite("fight"));
+		Set(indicator, "treasureSprite", Sprite("treasure"));
+		Set(indicator, "questionMarkSprite", Sprite("question_mark"));
+
+		var parallax = Child(hud, "Parallax").AddComponent<ParallaxWithMouse>();
+		Set(parallax, "parallaxStrength", new Vector2(20f, 10f));
+	}
+
+	private static void Route(UIMapView view, string name, int from, int to, bool reversed, params Vector3[] points)
+	{
+		var settings = ScriptableObject.CreateInstance<RouteSettings>();
+		settings.name = name;
+		settings.From = Markers[from];
+		settings.To = Markers[to];
+		var go = Child(view.gameObject, name);
+		go.AddComponent<SplineRenderer>().Points.AddRange(points);
+		var route = go.AddComponent<UIMapViewRoute>();
+		Set(route, "routeSettings", settings);
+		Set(route, "isReversed", reversed);
+		Set(route, "routeColor", new Color(0.8f, 0.6f, 0.2f));
+		Set(route, "selectedColor", Color.red);
+	}
+
+	/// <summary>
+	/// Puts a random encounter marker on the map at the position, as the map does when the
+	/// caravan meets an encounter.
+	/// </summary>
+	public static UIRandomEncounterIndicator SpawnEncounterMarker(RandomEncounterType type, Vector3 position)
+	{
+		var view = Find("MenuManager/HUD/MapView");
+		var marker = GameObjectPool.Instantiate(Find("MenuManager/HUD/MapView/Encounter"), view.transform);
+		marker.transform.localPosition = position;
+		NGUITools.SetActive(marker, true);
+		var settings = ScriptableObject.CreateInstance<RandomEncounterSettings>();
+		settings.Type = type;
+		var indicator = marker.GetComponent<UIRandomEncounterIndicator>();
+		indicator.UpdateData(settings, view.GetComponent<UIMapView>());
+		return indicator;
 	}
 
 	private static void BuildQuestLog()
@@ -251,6 +323,8 @@ public static class CaravanScene
 		avatar.PortraitImage.spriteName = "portrait_" + name.ToLowerInvariant();
 		var record = new PlayerRecord { Name = name, AvatarAgent = avatar };
 		AddQuests(record);
+		record.EncounterRecords[Markers[3]] = new MarkerRecord(Markers[3]) { IsOpen = false };
+		record.CaravanRecord.SightRadius = 100f;
 		var profile = new PlayerProfile(record, playtime);
 		ProfileManager.SaveProfile(profile);
 		return profile;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Caravan.Agent;
 using Caravan.Encounter;
 using Caravan.QuestSystem;
+using Caravan.Route;
 
 namespace Caravan
 {
@@ -15,12 +16,16 @@ namespace Caravan
 
 		public AgentSettings AvatarAgent { get; set; }
 
+		public CaravanRecord CaravanRecord { get; } = new CaravanRecord();
+
 		public List<QuestRecord> Quests { get; } = new List<QuestRecord>();
 
 		/// <summary>
 		/// The records of the map's encounters, one for each settings asset.
 		/// </summary>
 		public Dictionary<MarkerSettings, EncounterRecord> EncounterRecords { get; } = new Dictionary<MarkerSettings, EncounterRecord>();
+
+		public Dictionary<RouteSettings, RouteRecord> RouteRecords { get; } = new Dictionary<RouteSettings, RouteRecord>();
 
 		/// <returns>A new list of the quests whose state is in the mask.</returns>
 		public List<QuestRecord> GetQuests(QuestStateType states)

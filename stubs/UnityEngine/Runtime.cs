@@ -1,4 +1,4 @@
-// Stand-in for Unity's Time, Screen, Input, Application and Debug.
+// Stand-in for Unity's Time, Screen, Input, Random, Application and Debug.
 using System;
 using System.IO;
 
@@ -24,6 +24,16 @@ namespace UnityEngine
 		public static bool GetButtonDown(string buttonName)
 		{
 			return Engine.buttonsDown.Contains(buttonName);
+		}
+	}
+
+	public static class Random
+	{
+		private static readonly System.Random random = new System.Random();
+
+		public static float Range(float min, float max)
+		{
+			return min + (float)random.NextDouble() * (max - min);
 		}
 	}
 

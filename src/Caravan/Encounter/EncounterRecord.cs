@@ -12,5 +12,13 @@ namespace Caravan.Encounter
 		}
 
 		public MarkerSettings Settings { get; private set; }
+
+		public bool IsOpen { get; set; } = true;
+
+		/// <returns>Whether the encounter is open to the player.</returns>
+		public bool Validate()
+		{
+			return this.IsOpen;
+		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace Caravan
+{
+	public enum CaravanMovementState
+	{
+		Idle,
+		Travelling,
+		QuickTravel
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Caravan.Encounter
+{
+	public class RandomEncounterSettings : ScriptableObject
+	{
+		public RandomEncounterType Type;
+	}
+}
