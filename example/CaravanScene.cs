@@ -10,6 +10,7 @@ using Caravan.Graphics;
 using Caravan.ItemSystem;
 using Caravan.QuestSystem;
 using Caravan.Route;
+using Caravan.Steamworks;
 using Caravan.Profile;
 using Caravan.UI;
 using Caravan.UI.Dialogs;
@@ -99,6 +100,9 @@ public static class CaravanScene
 
 		new GameObject("GameTime").AddComponent<GameTimeManager>();
 		new GameObject("RouteManager").AddComponent<RouteManager>();
+		var steam = new GameObject("Steam");
+		steam.AddComponent<SteamManager>();
+		steam.AddComponent<SteamStatsAndAchievements>();
 		BuildQuestLog();
 		var map = Child(Root, "Map");
 		map.SetActive(false);

@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+using Caravan.Agent;
+using Caravan.ItemSystem;
+
 namespace Caravan
 {
 	/// <summary>
@@ -5,11 +11,27 @@ namespace Caravan
 	/// </summary>
 	public class CaravanRecord
 	{
+		public List<AgentRecord> Agents { get; } = new List<AgentRecord>();
+
+		public InventoryRecord Inventory { get; } = new InventoryRecord();
+
+		public int MaxInventorySlots { get; set; }
+
 		public float SightRadius { get; set; }
 
 		public CaravanMovementState MovementState { get; set; }
 
 		public bool IsAlive { get; set; } = true;
+
+		public List<AgentRecord> GetAgents(Predicate<AgentRecord> match)
+		{
+			return this.Agents.FindAll(match);
+		}
+
+		public int GetMaxInventorySlots()
+		{
+			return this.MaxInventorySlots;
+		}
 
 		/// <returns>How far the caravan sees, in map units.</returns>
 		public float GetSightRadius()

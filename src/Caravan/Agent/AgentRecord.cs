@@ -12,5 +12,10 @@ namespace Caravan.Agent
 		}
 
 		public AgentSettings Settings { get; private set; }
+
+		public AgentBehaviourType AgentBehaviourType
+		{
+			get { return this.Settings.BehaviourType; }
+		}
 	}
 }

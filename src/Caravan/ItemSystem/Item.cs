@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 using elbeRo;
 
 using UnityEngine;
@@ -10,5 +13,13 @@ namespace Caravan.ItemSystem
 	public class Item : ScriptableObject
 	{
 		public SerializedSprite Image;
+		public ItemType Type;
+		public List<ItemExtension> Extensions = new List<ItemExtension>();
+
+		/// <returns>The first extension of type T, or null.</returns>
+		public T GetExtension<T>() where T : ItemExtension
+		{
+			return this.Extensions.OfType<T>().FirstOrDefault();
+		}
 	}
 }

@@ -20,6 +20,11 @@ namespace Caravan.ItemSystem
 
 		public Item Item { get; private set; }
 
+		public ItemType ItemType
+		{
+			get { return this.Item.Type; }
+		}
+
 		public MarkerRecord Marker { get; private set; }
 
 		public ItemAttributes Attributes { get; private set; }

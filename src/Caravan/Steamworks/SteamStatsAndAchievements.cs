@@ -54,6 +54,11 @@ namespace Caravan.Steamworks
 		protected override void OnInitialized()
 		{
 			base.OnInitialized();
+
+			foreach (AchievementType type in Enum.GetValues(typeof(AchievementType)))
+			{
+				achievements.Add(new SteamAchievement(type, type.ToString(), "The " + type + " achievement."));
+			}
 		}
 
 		/// <summary>

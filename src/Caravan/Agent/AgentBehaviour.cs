@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Caravan.Agent
+{
+	/// <summary>
+	/// Base of the behaviour assets that an agent's settings hold.
+	/// </summary>
+	public abstract class AgentBehaviour : ScriptableObject
+	{
+	}
+}

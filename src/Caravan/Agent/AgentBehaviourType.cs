@@ -1,0 +1,8 @@
+namespace Caravan.Agent
+{
+	public enum AgentBehaviourType
+	{
+		Human,
+		Animal
+	}
+}

@@ -1,0 +1,7 @@
+namespace Caravan.Agent
+{
+	public class AnimalBehaviour : AgentBehaviour
+	{
+		public AnimalType Type;
+	}
+}

@@ -1,0 +1,9 @@
+namespace Caravan.Agent
+{
+	public enum AnimalType
+	{
+		Horse,
+		Dromedary,
+		Donkey
+	}
+}

@@ -1,0 +1,8 @@
+namespace Caravan.Agent
+{
+	public enum Gender
+	{
+		Male,
+		Female
+	}
+}

@@ -1,0 +1,12 @@
+namespace Caravan.Agent
+{
+	public enum HeroProfessionType
+	{
+		CaravanMaster,
+		Thief,
+		Sage,
+		Mercenary,
+		Merchant,
+		Scout
+	}
+}

@@ -1,0 +1,7 @@
+namespace Caravan.ItemSystem.Extensions
+{
+	public class TradingGood : ItemExtension
+	{
+		public TradingGoodType Type;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Caravan.ItemSystem
+{
+	public enum ItemType
+	{
+		Misc,
+		TradingGood
+	}
+}

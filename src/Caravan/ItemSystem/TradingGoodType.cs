@@ -1,0 +1,8 @@
+namespace Caravan.ItemSystem
+{
+	public enum TradingGoodType
+	{
+		Spices,
+		Silk
+	}
+}
