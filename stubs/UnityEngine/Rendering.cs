@@ -29,6 +29,8 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
+		public RenderTexture targetTexture { get; set; }
+
 		public static Camera main
 		{
 			get
@@ -99,6 +101,30 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
+		}
+
+		/// <summary>Nothing is rendered here, so there are no pixels to read.</summary>
+		public void ReadPixels(Rect source, int destX, int destY)
+		{
+		}
+
+		/// <summary>Nothing is rendered here, so there is no image to encode.</summary>
+		public byte[] EncodeToPNG()
+		{
+			return new byte[0];
+		}
+	}
+
+	public class RenderTexture : Texture
+	{
+		public static RenderTexture GetTemporary(int width, int height)
+		{
+			return new RenderTexture { width = width, height = height };
+		}
+
+		public static void ReleaseTemporary(RenderTexture temp)
+		{
+			DestroyImmediate(temp);
 		}
 	}
 
