@@ -20,18 +20,6 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return AngleAxis(y, new Vector3(0f, 1f, 0f)) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, Vector3.forward);
-		}
-
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			float half = angle * Mathf.Deg2Rad * 0.5f;
-			var a = axis / axis.magnitude * (float)Math.Sin(half);
-			return new Quaternion(a.x, a.y, a.z, (float)Math.Cos(half));
-		}
-
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -124,7 +112,6 @@ namespace UnityEngine
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f); } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -179,8 +166,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float Deg2Rad = (float)(Math.PI / 180.0);
-
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }

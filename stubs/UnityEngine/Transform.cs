@@ -40,11 +40,6 @@ namespace UnityEngine
 			set { localRotation = parentTransform ? Quaternion.Inverse(parentTransform.rotation) * value : value; }
 		}
 
-		public Vector3 lossyScale
-		{
-			get { return parentTransform ? Vector3.Scale(parentTransform.lossyScale, localScale) : localScale; }
-		}
-
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
