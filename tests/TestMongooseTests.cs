@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Caravan;
 using UnityEngine;
 using Xunit;
@@ -10,7 +11,7 @@ using Xunit;
 public class TestMongooseTests : SceneTest
 {
 	[Fact]
-	public void TestMongoose_serves_the_web_folder_until_disabled()
+	public async Task TestMongoose_serves_the_web_folder_until_disabled()
 	{
 		var web = Path.Combine(Application.dataPath, "Web");
 		Directory.CreateDirectory(Path.Combine(web, "docs"));
@@ -22,12 +23,12 @@ public class TestMongooseTests : SceneTest
 			var server = new GameObject("Web").AddComponent<TestMongoose>();
 			Engine.Frame();
 			var http = new HttpClient();
-			Assert.Equal("<h1>Caravan</h1>", http.GetStringAsync("http://127.0.0.1:8080/").Result);
-			Assert.Equal("routes", http.GetStringAsync("http://127.0.0.1:8080/docs/map.txt").Result);
-			Assert.Equal(HttpStatusCode.NotFound, http.GetAsync("http://127.0.0.1:8080/docs/missing.txt").Result.StatusCode);
+			Assert.Equal("<h1>Caravan</h1>", await http.GetStringAsync("http://127.0.0.1:8080/"));
+			Assert.Equal("routes", await http.GetStringAsync("http://127.0.0.1:8080/docs/map.txt"));
+			Assert.Equal(HttpStatusCode.NotFound, (await http.GetAsync("http://127.0.0.1:8080/docs/missing.txt")).StatusCode);
 
 			server.enabled = false;
-			Thread.Sleep(1500);
+			await Task.Delay(1500);
 			Assert.Throws<SocketException>(() => new TcpClient().Connect(IPAddress.Loopback, 8080));
 		}
 		finally
