@@ -228,7 +228,7 @@ namespace UnityEngine
 			{
 				foreach (var field in t.GetFields(Members))
 				{
-					bool serialized = field.IsPublic ? !field.IsNotSerialized && !field.IsInitOnly : field.IsDefined(typeof(SerializeField), true);
+					bool serialized = field.IsPublic ? !field.IsDefined(typeof(NonSerializedAttribute), false) && !field.IsInitOnly : field.IsDefined(typeof(SerializeField), true);
 
 					if (serialized && !typeof(Delegate).IsAssignableFrom(field.FieldType))
 					{
