@@ -52,6 +52,7 @@ public class GoTween : AbstractGoTween
 	private readonly float duration;
 	private readonly GoTweenConfig config;
 	private readonly List<object> startValues = new List<object>();
+	private readonly List<Action<object, object>> setters = new List<Action<object, object>>();
 	private float elapsed;
 
 	internal GoTween(object target, float duration, GoTweenConfig config)
@@ -62,7 +63,9 @@ public class GoTween : AbstractGoTween
 
 		foreach (var property in config.properties)
 		{
-			startValues.Add(Member(property.name).GetValue(target));
+			var member = Member(property.name);
+			startValues.Add(member.GetValue(target));
+			setters.Add(member.SetValue);
 		}
 	}
 
@@ -78,7 +81,7 @@ public class GoTween : AbstractGoTween
 			var start = startValues[i];
 			var end = property.isRelative ? Add(start, property.end) : property.end;
 			var value = start is Color from ? (object)Color.Lerp(from, (Color)end, t) : Mathf.Lerp((float)start, (float)end, t);
-			Member(property.name).SetValue(target, value);
+			setters[i](target, value);
 		}
 
 		return t >= 1f;
