@@ -87,6 +87,22 @@ public class MenuTests : GameTest
 		Assert.Same(item, raised);
 		Assert.Same(profile.Record, LocalPlayer.Instance.Record);
 
+		MenuManager.Instance.ActivateMenu("MainMenu", null, MenuDeactivationType.Deactivate);
+		CaravanScene.Click(Buttons + "New Game");
+		var name = CaravanScene.Find("MenuManager/ProfileSelection/Slot 1/Name").GetComponent<UILabel>().text;
+		CaravanScene.Click("MenuManager/ProfileSelection/Slot 1/Create");
+		var created = ProfileManager.GetLatestProfile();
+		Assert.Equal(2, ProfileManager.Profiles.Count);
+		Assert.Same(created.Record, LocalPlayer.Instance.Record);
+		Assert.Equal(name, created.Record.Name);
+		Assert.True(Shown("MenuManager/HUD") && !Shown("MenuManager/ProfileSelection"));
+
+		MenuManager.Instance.ActivateMenu("MainMenu", null, MenuDeactivationType.Deactivate);
+		CaravanScene.Click(Buttons + "New Game");
+		CaravanScene.Click("MenuManager/ProfileSelection/Slot 1/Delete");
+		Assert.Equal(new[] { profile }, ProfileManager.Profiles);
+		Assert.True(Shown("MenuManager/ProfileSelection/Slot 1/Create"));
+
 		GameObjectPool.ReturnToPool(slot);
 		raised = null;
 		slot.SetActive(true);

@@ -1,4 +1,5 @@
 using Caravan.Profile;
+using elbeRo;
 using elbeRo.UI.Menu;
 
 using UnityEngine;
@@ -7,7 +8,7 @@ namespace Caravan.UI.ProfileSelection
 {
 	/// <summary>
 	/// The profile slots, in creation mode (New Game) or load mode (Load Game). A slot's Play loads
-	/// its profile into the HUD and its Delete deletes the profile.
+	/// its profile into the HUD, its Delete deletes the profile and its Create starts a new one.
 	/// </summary>
 	[AddComponentMenu("Caravan/UI/Profile Selection")]
 	public class UIProfileSelection : UIMenuSingleton<UIProfileSelection>
@@ -35,6 +36,8 @@ namespace Caravan.UI.ProfileSelection
 				slots[i].OnPlayClicked += this.HandlePlayClicked;
 				slots[i].OnDeleteClicked -= this.HandleDeleteClicked;
 				slots[i].OnDeleteClicked += this.HandleDeleteClicked;
+				slots[i].OnCreateClicked -= this.HandleCreateClicked;
+				slots[i].OnCreateClicked += this.HandleCreateClicked;
 			}
 		}
 
@@ -50,6 +53,17 @@ namespace Caravan.UI.ProfileSelection
 		{
 			ProfileManager.DeleteProfile(item.Profile);
 			this.UpdateSlots();
+		}
+
+		/// <summary>
+		/// Saves a new profile, named as the empty slot shows it, and plays it.
+		/// </summary>
+		private void HandleCreateClicked(UIProfileItem item)
+		{
+			var profile = new PlayerProfile(new PlayerRecord { Name = Localizer.Get("ProfileSelection.Label.Name") }, System.TimeSpan.Zero);
+			ProfileManager.SaveProfile(profile);
+			ProfileManager.LoadProfile(profile);
+			MenuManager.Instance.ActivateMenu("HUD", null, MenuDeactivationType.Deactivate);
 		}
 	}
 }
