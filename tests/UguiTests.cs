@@ -149,14 +149,19 @@ public class UguiTests : SceneTest
 
 		item.IsDraggable = true;
 		Engine.SetField(item, "clone", true);
-		item.OnBeginDrag(Pointer());
+		var at = go.transform.position;
+		var data = Pointer();
+		data.pointerDrag = go;
+		item.OnBeginDrag(data);
+		var copy = data.pointerDrag;
+		data.position = new Vector2(20f, 10f);
+		copy.GetComponent<UGUIDragDropItem>().OnDrag(data);
+		Assert.Equal(new Vector3(20f, 10f, 5f), copy.transform.position);
+		Assert.Equal(at, go.transform.position);
 		Assert.False(item.IsDragging);
-		var copy = list.transform.GetChild(1).GetComponent<UGUIDragDropItem>();
-		Assert.True(copy.IsDragging);
-		Assert.Equal(new Vector3(100f, 50f, 5f), copy.transform.position);
-		copy.OnEndDrag(Pointer());
-		Assert.False(copy);
-		Assert.Equal(1, list.transform.childCount);
+		data.pointerDrag.GetComponent<UGUIDragDropItem>().OnEndDrag(data);
+		Assert.False(copy || UGUIDragDropItem.IsAnyDrag);
+		Assert.True(list.transform.childCount == 1 && go.transform.parent == list.transform);
 
 		var loose = new GameObject("Loose", typeof(RectTransform), typeof(UGUIDragDropItem)).GetComponent<UGUIDragDropItem>();
 		loose.OnBeginDrag(Pointer());

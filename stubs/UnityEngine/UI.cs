@@ -87,6 +87,7 @@ namespace UnityEngine.EventSystems
 		public InputButton button { get; set; }
 		public Vector2 position { get; set; }
 		public GameObject pointerEnter { get; set; }
+		public GameObject pointerDrag { get; set; }
 		public Camera pressEventCamera { get; set; }
 	}
 

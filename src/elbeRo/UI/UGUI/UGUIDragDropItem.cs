@@ -110,6 +110,7 @@ namespace elbeRo.UI.UGUI
 
 					var dragDropElement = clonedObject.GetComponent<UGUIDragDropItem>();
 					dragDropElement.OnDragStartInternal(eventData);
+					eventData.pointerDrag = clonedObject;
 				}
 				else
 				{
