@@ -96,9 +96,16 @@ public static class MonogooseBinding
 				continue;
 			}
 
-			using (var client = self.listener.AcceptTcpClient())
+			try
 			{
-				Answer(self, client.GetStream());
+				using (var client = self.listener.AcceptTcpClient())
+				{
+					Answer(self, client.GetStream());
+				}
+			}
+			catch (IOException)
+			{
+				// The client hung up: only its connection ends.
 			}
 		}
 
