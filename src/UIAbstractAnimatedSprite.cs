@@ -65,7 +65,7 @@ public abstract class UIAbstractAnimatedSprite : UISprite
 		this.initialDirection = this.direction;
 
 		invertedFrameRate = 1f / fps;
-		currentFrame = 0;
+		currentFrame = FirstFrame;
 		time = 0f;
 		// A subclass must have its frame data ready before this runs, because UpdateSprite is
 		// called here.

@@ -12,7 +12,7 @@ public class AnimatedSpriteTests : SceneTest
 		return atlas;
 	}
 
-	static UIAnimatedSpritePrefix Prefix(WrapMode mode)
+	static UIAnimatedSpritePrefix Prefix(WrapMode mode, UIAbstractAnimatedSprite.Direction direction = UIAbstractAnimatedSprite.Direction.Forward)
 	{
 		var go = Add("Sprite");
 		go.SetActive(false);
@@ -21,6 +21,7 @@ public class AnimatedSpriteTests : SceneTest
 		sprite.prefix = "f";
 		sprite.wrapeMode = mode;
 		sprite.FPS = 10f;
+		sprite.direction = direction;
 		go.SetActive(true);
 		return sprite;
 	}
@@ -39,16 +40,16 @@ public class AnimatedSpriteTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(WrapMode.Loop, "f02 f03 f10 f01 f02")]
-	[InlineData(WrapMode.Once, "f02 f03 f10 f01 f01")]
-	[InlineData(WrapMode.ClampForever, "f02 f03 f10 f10 f10")]
-	[InlineData(WrapMode.PingPong, "f02 f03 f10 f10 f03 f02 f01 f01 f01")]
-	public void UIAnimatedSpritePrefix_shows_the_prefixed_sprites_in_order_and_ends_by_wrap_mode(WrapMode mode, string expected)
+	[InlineData(WrapMode.Loop, "f01 f02 f03 f10 f01 f02")]
+	[InlineData(WrapMode.Once, "f01 f02 f03 f10 f01 f01")]
+	[InlineData(WrapMode.Once, "f10 f03 f02 f01 f10 f10", UIAbstractAnimatedSprite.Direction.Reverse)]
+	[InlineData(WrapMode.ClampForever, "f01 f02 f03 f10 f10 f10")]
+	[InlineData(WrapMode.PingPong, "f01 f02 f03 f10 f10 f03 f02 f01 f01 f01")]
+	public void UIAnimatedSpritePrefix_shows_the_prefixed_sprites_in_order_and_ends_by_wrap_mode(WrapMode mode, string expected, UIAbstractAnimatedSprite.Direction direction = UIAbstractAnimatedSprite.Direction.Forward)
 	{
-		var sprite = Prefix(mode);
-		Assert.Equal("f01", sprite.spriteName);
-		Assert.Equal(13, sprite.width);
-		Assert.Equal(expected, Steps(sprite, expected.Split(' ').Length));
+		var sprite = Prefix(mode, direction);
+		Assert.Equal(sprite.atlas.GetSprite(sprite.spriteName).width, sprite.width);
+		Assert.Equal(expected, sprite.spriteName + " " + Steps(sprite, expected.Split(' ').Length - 1));
 	}
 
 	[Fact]
