@@ -43,7 +43,12 @@ namespace Caravan.UI.ProfileSelection
 
 		private void HandlePlayClicked(UIProfileItem item)
 		{
-			if (ProfileManager.LoadProfile(item.Profile))
+			this.Play(item.Profile);
+		}
+
+		private void Play(PlayerProfile profile)
+		{
+			if (ProfileManager.LoadProfile(profile))
 			{
 				MenuManager.Instance.ActivateMenu("HUD", null, MenuDeactivationType.Deactivate);
 			}
@@ -62,8 +67,7 @@ namespace Caravan.UI.ProfileSelection
 		{
 			var profile = new PlayerProfile(new PlayerRecord { Name = Localizer.Get("ProfileSelection.Label.Name") }, System.TimeSpan.Zero);
 			ProfileManager.SaveProfile(profile);
-			ProfileManager.LoadProfile(profile);
-			MenuManager.Instance.ActivateMenu("HUD", null, MenuDeactivationType.Deactivate);
+			this.Play(profile);
 		}
 	}
 }
