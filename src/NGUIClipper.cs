@@ -31,7 +31,9 @@ public class NGUIClipper : MonoBehaviour
 		// Get dynamic material instance
 		if (Renderer) {
 			// Reading .material makes a per-object copy so clip values don't leak to others
-			// sharing the material; it is destroyed in OnDisable.
+			// sharing the material; OnDisable gives the renderer its shared material back and
+			// destroys the copy.
+			sharedMat = SharedMaterial;
 			dynamicMat = Renderer.material;
 		} else {
 			// With no renderer there is nothing to clip, so the component turns itself off.
@@ -49,6 +51,7 @@ public class NGUIClipper : MonoBehaviour
 	{
 		// Destroy the dynamic material
 		if (dynamicMat) {
+			Renderer.sharedMaterial = sharedMat;
 			ELBEROTools.DestroyImmediate(dynamicMat, false);
 			dynamicMat = null;
 		}
@@ -117,6 +120,7 @@ public class NGUIClipper : MonoBehaviour
 	#region Fields
 
 	Material dynamicMat;
+	Material sharedMat;
 	UIPanel panel;
 
 	static int ClipRangeId;

@@ -99,7 +99,7 @@ public abstract class UIAbstractAnimatedSprite : UISprite
 		{
 			// Elapsed time is reset to zero on each step, so any time past the interval is lost
 			// and the rate runs slightly slow.
-			this.time += Time.deltaTime / (ignoreTimeScale ? Time.timeScale : 1f);
+			this.time += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 
 			if (time >= this.invertedFrameRate)
 			{

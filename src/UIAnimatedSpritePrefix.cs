@@ -27,7 +27,12 @@ public sealed class UIAnimatedSpritePrefix : UIAbstractAnimatedSprite
 	#region Methods
 	protected override void UpdateSprite()
 	{
-		// Throws when no atlas sprite matches the prefix, because the list is then empty.
+		// Keeps the current sprite when no atlas sprite matches the prefix and the list is empty.
+		if (spriteNames.Count == 0)
+		{
+			return;
+		}
+
 		this.spriteName = spriteNames[this.currentFrame];
 		this.MakePixelPerfect();
 	}

@@ -51,7 +51,7 @@ public sealed class UIAnimatedSpriteSheet : UIAbstractAnimatedSprite
 	protected override void Awake()
 	{
 		// Pixel rect of the whole sheet sprite, saved before any frame UVs replace it.
-		var spriteData = this.atlas.GetSprite(this.spriteName);
+		var spriteData = this.atlas != null ? this.atlas.GetSprite(this.spriteName) : null;
 
 		if (spriteData != null)
 		{
@@ -77,8 +77,11 @@ public sealed class UIAnimatedSpriteSheet : UIAbstractAnimatedSprite
 	{
 		base.OnDisable();
 		// Restores the full sheet UVs so the sprite shows whole while disabled.
-		this.OuterUV = NGUIMath.ConvertToTexCoords(this.originalUV, this.atlas.texture.width, this.atlas.texture.height);
-		this.MarkAsChanged();
+		if (this.atlas != null && this.atlas.texture != null)
+		{
+			this.OuterUV = NGUIMath.ConvertToTexCoords(this.originalUV, this.atlas.texture.width, this.atlas.texture.height);
+			this.MarkAsChanged();
+		}
 	}
 
 	private void UpdateUVs()

@@ -76,6 +76,20 @@ public class AnimatedSpriteTests : SceneTest
 		sprite.gameObject.SetActive(true);
 		Assert.Equal(UIAbstractAnimatedSprite.Direction.Forward, sprite.direction);
 		Assert.Equal("f02", Steps(sprite, 1));
+
+		sprite.ignoreTimeScale = true;
+		Time.timeScale = 0f;
+		Assert.Equal("f03", Steps(sprite, 1));
+	}
+
+	[Fact]
+	public void Animated_sprites_without_an_atlas_run_and_stop_showing_nothing()
+	{
+		var prefix = Add("Prefix").AddComponent<UIAnimatedSpritePrefix>();
+		var sheet = Add("Sheet").AddComponent<UIAnimatedSpriteSheet>();
+		Frames(2, 0.11f);
+		sheet.gameObject.SetActive(false);
+		Assert.True(string.IsNullOrEmpty(prefix.spriteName));
 	}
 
 	[Fact]

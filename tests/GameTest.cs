@@ -5,7 +5,7 @@ using System.Reflection;
 using elbeRo;
 using UnityEngine;
 
-/// <summary>Each test starts as the game does: no saved profile, no loaded player, no event listener, on the example's UI root.</summary>
+/// <summary>Each test starts as the game does: no saved profile, no loaded player, no event listener, not quitting, on the example's UI root.</summary>
 public abstract class GameTest : SceneTest
 {
 	protected GameTest()
@@ -20,6 +20,7 @@ public abstract class GameTest : SceneTest
 			singleton.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
+		typeof(CachedMonoBehaviour).GetProperty("IsApplicationShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		CaravanScene.Build();
 	}
 

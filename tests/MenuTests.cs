@@ -32,7 +32,7 @@ public class MenuTests : GameTest
 		Assert.True(Shown(Buttons + "Continue") && Shown(Buttons + "Load Game"));
 		Assert.Equal(new Vector3(0f, -120f), CaravanScene.Find(Buttons + "Options").transform.localPosition);
 		CaravanScene.Click(Buttons + "Continue");
-		Assert.False(Shown("MenuManager/HUD") || Shown("MenuManager/MainMenu") || Shown("LoadingScreen"));
+		Assert.True(Shown("MenuManager/MainMenu") && !Shown("MenuManager/HUD") && !Shown("LoadingScreen"));
 
 		ProfileManager.DeleteProfile(broken);
 		var profile = CaravanScene.SaveProfile("Amira", TimeSpan.FromHours(3));

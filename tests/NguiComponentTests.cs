@@ -38,6 +38,10 @@ public class NguiComponentTests : SceneTest
 
 		go.SetActive(false);
 		Assert.False(material);
+		inner.baseClipRegion = new Vector4(0f, 0f, 100f, 100f);
+		go.SetActive(true);
+		Engine.Frame();
+		Assert.Equal(new Vector4(0f, 0f, 0.01f, 0.01f), go.GetComponent<Renderer>().material.GetVector("_ClipRange0"));
 
 		var bare = Add("Bare").AddComponent<NGUIClipper>();
 		Assert.False(bare.enabled);

@@ -67,6 +67,7 @@ public class QuestLogTests : GameTest
 		Assert.Contains("The Lost Caravan", succeeded);
 		Assert.Contains("Bandit Trouble", succeeded);
 		Assert.True(Highlighted("The Lost Caravan"));
+		Assert.Equal("The Lost Caravan", Text("QuestLog/Details/Scroll/Layout/Name"));
 
 		CaravanScene.Click("QuestLog/Close");
 		Quest("Spice Run").State = QuestStateType.Active;
@@ -184,5 +185,10 @@ public class QuestLogTests : GameTest
 		Assert.True(Shown("MenuManager/HUD/Quests/Highlight"));
 		CaravanScene.Click("MenuManager/HUD/Quests");
 		Assert.False(Shown("MenuManager/HUD/Quests/Highlight"));
+
+		var highlight = CaravanScene.Find("MenuManager/HUD/Quests/Highlight");
+		UnityEngine.Object.Destroy(CaravanScene.Find("MenuManager/HUD/Quests"));
+		CaravanScene.Record(LocalPlayer.Instance.Record, CaravanScene.Quest("Later", QuestType.SideQuest), QuestStateType.Active);
+		Assert.False(highlight.activeSelf);
 	}
 }

@@ -62,6 +62,10 @@ public class UguiTests : SceneTest
 		group.interactable = true;
 		listener.OnPointerClick(Pointer());
 		Assert.Equal("click", string.Join(",", seen));
+		go.AddComponent<CanvasGroup>().ignoreParentGroups = true;
+		group.interactable = false;
+		listener.OnPointerClick(Pointer());
+		Assert.Equal("click,click", string.Join(",", seen));
 
 		listener.OnPointerEnter(Pointer());
 		listener.OnPointerDown(Pointer());
@@ -112,7 +116,7 @@ public class UguiTests : SceneTest
 			played.Add(clip.name);
 		}
 
-		Assert.Equal("click release click", string.Join(" ", played));
+		Assert.Equal("click click release", string.Join(" ", played));
 	}
 
 	[Fact]

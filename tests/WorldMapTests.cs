@@ -81,7 +81,7 @@ public class WorldMapTests : GameTest
 		Route("A-B").gameObject.SetActive(false);
 		Route("A-B").gameObject.SetActive(true);
 		Frames(30);
-		Assert.True(Spline("A-B").enabled);
+		Assert.False(Spline("A-B").enabled);
 		Assert.Equal(RouteColor, Spline("A-B").Color);
 
 		LocalPlayer.Instance.Shutdown();

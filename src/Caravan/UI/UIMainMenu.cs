@@ -49,11 +49,10 @@ namespace Caravan.UI
 			if (profile != null) {
 				UILoadingScreen.Instance.Show(() =>
 				{
-					// The menu is closed first, then the profile loads behind the loading screen;
-					// the HUD opens only if loading works, but the loading screen is always
-					// hidden.
-					MenuManager.Instance.DeactivateMenuImmediately(me);
+					// The profile loads behind the loading screen; the menu closes and the HUD opens
+					// only if loading works, but the loading screen is always hidden.
 					if (ProfileManager.LoadProfile(profile)) {
+						MenuManager.Instance.DeactivateMenuImmediately(me);
 						MenuManager.Instance.ActivateMenu("HUD", null, MenuDeactivationType.Deactivate);
 					}
 					UILoadingScreen.Instance.Hide();

@@ -61,13 +61,14 @@ namespace Caravan.UI
 		void OnDisable()
 		{
 			// Stops any fade or reveal so a re-enable does not resume a half-finished animation,
-			// then restores the plain selection color.
+			// then shows or hides the route as it should end and restores the plain selection color.
 			Go.killAllTweensWithTarget(splineRenderer);
 			if (revealCoroutine != null) {
 				revealCoroutine.KillCoroutine();
 				revealCoroutine = null;
 			}
 
+			splineRenderer.enabled = isVisible;
 			splineRenderer.ColorCallback = null;
 			splineRenderer.Color = isSelected ? selectedColor : routeColor;
 		}

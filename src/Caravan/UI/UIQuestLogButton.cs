@@ -22,6 +22,15 @@ namespace Caravan.UI
 			UIEventListener.Get(gameObject).onClick += HandleClick;
 		}
 
+		void OnDestroy()
+		{
+			// Skipped during shutdown, since the event system may already be gone.
+			if (!IsApplicationShuttingDown)
+			{
+				EventSystem.Instance.RemoveListener<QuestStarted>(HandleQuestStartedEvent);
+			}
+		}
+
 		void HandleClick(GameObject go)
 		{
 			HideEffect();

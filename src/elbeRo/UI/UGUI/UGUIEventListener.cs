@@ -116,20 +116,26 @@ namespace elbeRo.UI.UGUI
 			while (transform != null)
 			{
 				transform.GetComponents(m_CanvasGroupCache);
+				var shouldBreak = false;
 
 				for (var i = 0; i < m_CanvasGroupCache.Count; i++)
 				{
 					if (!m_CanvasGroupCache[i].interactable)
 					{
 						groupAllowInteraction = false;
-						// Only leaves the inner loop, so the walk goes on up to the root.
+						shouldBreak = true;
 						break;
 					}
 					if (m_CanvasGroupCache[i].ignoreParentGroups)
 					{
-						// Only leaves the inner loop as well, so groups above are still checked.
+						shouldBreak = true;
 						break;
 					}
+				}
+
+				if (shouldBreak)
+				{
+					break;
 				}
 
 				transform = transform.parent;
@@ -301,7 +307,7 @@ namespace elbeRo.UI.UGUI
 		#region --- Pool ---
 		/// <summary>
 		/// Clears pointer state and handlers so a pooled object does not fire old handlers;
-		/// HasSelection and onPointerPress are left as they are.
+		/// HasSelection is left as it is.
 		/// </summary>
 		private void OnReturnedToPool()
 		{
@@ -312,6 +318,7 @@ namespace elbeRo.UI.UGUI
 			// Remove references to the delegates otherwise they will be triggered if not re-assigned.
 			onPointerClick = null;
 			onPointerDown = null;
+			onPointerPress = null;
 			onSelect = null;
 			onGazedAt = null;
 			onPointerUp = null;

@@ -74,14 +74,13 @@ namespace elbeRo.UI.UGUI
 			}
 		}
 
-		public void Play(GameObject go, bool alternate)
+		public void Play(GameObject go, bool pressed)
 		{
 			if (this.enabled)
 			{
-				// In a press, alternate is the pointer state: true on down and false on up. The
-				// alternate sound plays only when the flag is true and a sound is set; otherwise
-				// the main sound plays.
-				if (alternate && alternateSound)
+				// In a press, pressed is the pointer state: true on down and false on up. The
+				// alternate sound plays on up when it is set; otherwise the main sound plays.
+				if (!pressed && alternateSound)
 				{
 					AudioManager.Play(alternateSound);
 				}

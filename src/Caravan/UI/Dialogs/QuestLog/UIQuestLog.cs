@@ -79,7 +79,8 @@ namespace Caravan.UI.Dialogs.QuestLog
 		private void UpdateQuestList()
 		{
 			this.questList.ClearItems<UIQuestLogListItem>(false);
-			scrollView.ResetPosition();
+			if(resetScroll)
+				scrollView.ResetPosition();
 
 			List<QuestRecord> records = PlayerRecord.GetQuests(QuestStateType.Active | QuestStateType.Succeeded);
 
@@ -203,7 +204,7 @@ namespace Caravan.UI.Dialogs.QuestLog
 
 		private void HandleQuestEvent(QuestEvent e)
 		{
-			UpdateQuestList();
+			UpdateData();
 		}
 
 		private void HandleQuestLogItemClickEvent(UIQuestLogListItem logItem)
